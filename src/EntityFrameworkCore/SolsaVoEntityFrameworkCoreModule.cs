@@ -1,0 +1,8 @@
+using Volo.Abp.Modularity;
+
+namespace Zalvotia.Ics.SolsaVo.EntityFrameworkCore;
+
+[DependsOn(typeof(SolsaVoDomainModule))]
+public class SolsaVoEntityFrameworkCoreModule : AbpModule
+{
+}

@@ -1,0 +1,5 @@
+namespace Zalvotia.Ics.SolsaVo.Localization;
+
+public class SolsaVoResource
+{
+}

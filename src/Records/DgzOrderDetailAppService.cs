@@ -38,10 +38,9 @@ public class DgzOrderDetailAppService : AbstractKeyCrudAppService<DgzOrderDetail
     protected override async Task<DgzOrderDetail> GetEntityByIdAsync(DgzOrderDetailKey id)
     {
         // Returns null when no row matches, with no exception thrown.
-        var user = await AsyncExecuter.FirstOrDefaultAsync(
+        return await AsyncExecuter.FirstOrDefaultAsync(
         (await _repository.WithDetailsAsync()).Where(e => e.DetailID == id.DetailID)
     );
-        return user;
     }
 
     protected override IQueryable<DgzOrderDetail> ApplyDefaultSorting(IQueryable<DgzOrderDetail> query)

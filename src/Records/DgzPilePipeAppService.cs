@@ -20,9 +20,9 @@ namespace Zalvotia.Ics.SolsaVo.Records
     {
         // 单一主键的仓储对象  
         private readonly IDgzPilePipeRepository _repository;
-        private readonly ProjectManagement.Projects.IProjectInfoAppService _projectService;
-        private readonly ProjectManagement.Projects.IUnitProjectAppService _unitProjectService;
-        private readonly ProjectManagement.Projects.IPartProjectAppService _partProjectService;
+        private readonly IProjectInfoAppService _projectService;
+        private readonly IUnitProjectAppService _unitProjectService;
+        private readonly IPartProjectAppService _partProjectService;
         // 获取单一信息的 权限名，为空表示不检查权限  
         protected override string GetPolicyName { get; set; } = "SolsaVo.DgzPilePipe";
 
@@ -40,9 +40,9 @@ namespace Zalvotia.Ics.SolsaVo.Records
 
         public DgzPilePipeAppService(
             IDgzPilePipeRepository repository,
-            ProjectManagement.Projects.IProjectInfoAppService projectService,
-            ProjectManagement.Projects.IUnitProjectAppService unitProjectService,
-            ProjectManagement.Projects.IPartProjectAppService partProjectService) : base(repository)
+            IProjectInfoAppService projectService,
+            IUnitProjectAppService unitProjectService,
+            IPartProjectAppService partProjectService) : base(repository)
         {
             _repository = repository;
             _projectService = projectService;
@@ -100,7 +100,7 @@ namespace Zalvotia.Ics.SolsaVo.Records
                 SysNo = "DGZ"
             }).ConfigureAwait(false);
 
-            var unitProject = await _unitProjectService.GetOrCreateAsync(DGZConsts.TenentId, new ProjectManagement.Projects.Dtos.CreateUnitProjectDto
+            var unitProject = await _unitProjectService.GetOrCreateAsync(DGZConsts.TenentId, new CreateUnitProjectDto
             {
                 ProjectId = projectInfo.Id,
                 Name = input.ProjectName,

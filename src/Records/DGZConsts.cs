@@ -8,8 +8,4 @@ public class DGZConsts
     /// Parsed once at type load; a malformed literal would throw there.
     /// </summary>
     public static Guid TenentId = Guid.Parse("3a052c66-e61f-4778-8cc4-ef9d902c02a9");
-
-    public DGZConsts()
-    {
-    }
 }

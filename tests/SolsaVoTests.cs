@@ -52,7 +52,7 @@ public class SolsaVoTests : IDisposable
     private Task<DgzPilePipeDto> GetPilePipe(long id) => PilePipes.GetAsync(new() { PilePipeID = id });
 
     [Fact]
-    public void J0_Start_resolves_the_three_services()
+    public void Start_resolves_the_three_services()
     {
         Assert.NotNull(Orders);
         Assert.NotNull(Details);
@@ -60,7 +60,7 @@ public class SolsaVoTests : IDisposable
     }
 
     [Fact]
-    public async Task J1_Save_order_with_project_ids_and_again_updates_that_row()
+    public async Task Save_order_with_project_ids_and_again_updates_that_row()
     {
         await SaveOrder(1, "A-1");
         await SaveOrder(1, "A-2");
@@ -70,7 +70,7 @@ public class SolsaVoTests : IDisposable
     }
 
     [Fact]
-    public async Task J2_Read_orders_filtered_only_when_given_then_sorted_and_paged()
+    public async Task Read_orders_filtered_only_when_given_then_sorted_and_paged()
     {
         await SaveOrder(1, "A-1");
         var other = await SaveOrder(2, "B-2", "Other");
@@ -88,7 +88,7 @@ public class SolsaVoTests : IDisposable
     }
 
     [Fact]
-    public async Task J3_Update_order()
+    public async Task Update_order()
     {
         await SaveOrder(1, "A-1");
         await Orders.UpdateAsync(new() { OrderID = 1 }, new() { OrderNo = "A-9" });
@@ -96,7 +96,7 @@ public class SolsaVoTests : IDisposable
     }
 
     [Fact]
-    public async Task J4_Delete_order()
+    public async Task Delete_order()
     {
         await SaveOrder(1, "A-1");
         await Orders.DeleteAsync(new() { OrderID = 1 });
@@ -104,7 +104,7 @@ public class SolsaVoTests : IDisposable
     }
 
     [Fact]
-    public async Task J5_Save_detail_and_again_updates_that_row()
+    public async Task Save_detail_and_again_updates_that_row()
     {
         await SaveDetail(10, 1);
         await SaveDetail(10, 2);
@@ -113,7 +113,7 @@ public class SolsaVoTests : IDisposable
     }
 
     [Fact]
-    public async Task J6_Read_details_of_the_given_order_only()
+    public async Task Read_details_of_the_given_order_only()
     {
         await SaveDetail(12, 1);
         await SaveDetail(11, 1);
@@ -123,7 +123,7 @@ public class SolsaVoTests : IDisposable
     }
 
     [Fact]
-    public async Task J7_Update_detail()
+    public async Task Update_detail()
     {
         await SaveDetail(10, 1);
         await Details.UpdateAsync(new() { DetailID = 10 }, new() { OrderID = 2 });
@@ -131,7 +131,7 @@ public class SolsaVoTests : IDisposable
     }
 
     [Fact]
-    public async Task J8_Delete_detail()
+    public async Task Delete_detail()
     {
         await SaveDetail(10, 1);
         await Details.DeleteAsync(new() { DetailID = 10 });
@@ -139,7 +139,7 @@ public class SolsaVoTests : IDisposable
     }
 
     [Fact]
-    public async Task J9_Save_pile_pipe_with_the_ids_orders_get_for_the_same_names_and_again_updates()
+    public async Task Save_pile_pipe_with_the_ids_orders_get_for_the_same_names_and_again_updates()
     {
         var order = await SaveOrder(1, "A-1");
         await SavePilePipe(5, "P-5");
@@ -150,7 +150,7 @@ public class SolsaVoTests : IDisposable
     }
 
     [Fact]
-    public async Task J10_Read_pile_pipes_filtered_sorted_and_paged()
+    public async Task Read_pile_pipes_filtered_sorted_and_paged()
     {
         await SavePilePipe(3, "P-3");
         var other = await SavePilePipe(2, "Q-2", "Other");
@@ -163,7 +163,7 @@ public class SolsaVoTests : IDisposable
     }
 
     [Fact]
-    public async Task J11_Update_pile_pipe()
+    public async Task Update_pile_pipe()
     {
         await SavePilePipe(5, "P-5");
         await PilePipes.UpdateAsync(new() { PilePipeID = 5 }, new() { OrderNo = "P-6" });
@@ -171,7 +171,7 @@ public class SolsaVoTests : IDisposable
     }
 
     [Fact]
-    public async Task J12_Delete_pile_pipe()
+    public async Task Delete_pile_pipe()
     {
         await SavePilePipe(5, "P-5");
         await PilePipes.DeleteAsync(new() { PilePipeID = 5 });
